@@ -1,0 +1,24 @@
+using System;
+using System.Windows.Forms;
+
+namespace SyomeiNatsuin
+{
+    /** <summary>
+     * アプリケーションのエントリ ポイント。
+     * </summary>
+     */
+    static class Program
+    {
+        /** <summary>
+         * アプリケーションのメイン エントリ ポイントです。
+         * </summary>
+         */
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
+        }
+    }
+}
