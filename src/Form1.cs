@@ -688,10 +688,8 @@ namespace SyomeiNatsuin
             {
                 // Bitmapオブジェクトを破棄する
                 tmpBitmap.Dispose();
-                // Both bitmaps and the stream are released on success and on failure alike, once
-                // the clipboard call has returned.
-                tmpBitmap2.Dispose();
-                memoryStream.Dispose();
+                // tmpBitmap2 and the stream are not released here: a clipboard that keeps the
+                // data object (the X11 clipboard under Mono) reads them whenever it is asked.
             }
             return true;
         }
