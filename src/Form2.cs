@@ -417,6 +417,8 @@ namespace SyomeiNatsuin
             bmpOriginal = new Bitmap(bmp);
             //作業画像
             bmpCurrent = new Bitmap(bmp);
+            //回転角度は読み込んだ画像から数え直す
+            fltRotateAngle = 0;
 
             //読み込んだ時点で解放しておく
             bmp.Dispose();
