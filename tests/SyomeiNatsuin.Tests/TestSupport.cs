@@ -71,12 +71,26 @@ namespace SyomeiNatsuin.Tests
 
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
         }
 
         public static object Call(object owner, string name, params object[] args)
         {
-            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (method != null)
+                {
+                    return method.Invoke(owner, args);
+                }
+            }
         }
 
         /// <summary>A click on a control, as the user's click raises it.</summary>
@@ -86,9 +100,32 @@ namespace SyomeiNatsuin.Tests
             Application.DoEvents();
         }
 
+        /// <summary>A key press on a control, posted as the display driver posts one.</summary>
+        public static void Key(Control control, Keys key)
+        {
+            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            xplat.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null,
+                new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                .Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x100), (IntPtr)(int)key, IntPtr.Zero });
+            Application.DoEvents();
+        }
+
+        /// <summary>A press, move and release of the left button, with the cursor moved for real.</summary>
+        public static void Drag(Control control, Point from, Size by)
+        {
+            Point to = from + by;
+            Cursor.Position = control.PointToScreen(from);
+            Call(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+            Cursor.Position = control.PointToScreen(to);
+            Call(control, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+            Call(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+            Application.DoEvents();
+        }
+
         public static void Click(object owner, string controlName)
         {
-            object item = owner.GetType().GetField(controlName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+            object item = Field<object>(owner, controlName);
             if (item is ToolStripItem)
             {
                 ((ToolStripItem)item).PerformClick();
@@ -113,6 +150,7 @@ namespace SyomeiNatsuin.Tests
         private readonly Queue<DialogResult> answers;
         private readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> scripts = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         public readonly List<string> Messages = new List<string>();
+        private Exception failure;
 
         public Dialogs(params DialogResult[] answers)
         {
@@ -160,15 +198,24 @@ namespace SyomeiNatsuin.Tests
                 {
                     seen.Add(form);
                     Form shown = form;
-                    form.BeginInvoke((MethodInvoker)(() => script.Value(shown)));
+                    form.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        try { script.Value(shown); }
+                        catch (Exception ex) { failure = failure ?? ex; shown.Close(); }
+                    }));
                 }
             }
         }
 
+        /// <summary>Stops answering, and fails when a script failed.</summary>
         public void Dispose()
         {
             timer.Stop();
             timer.Dispose();
+            if (failure != null)
+            {
+                throw new Exception(failure.Message, failure);
+            }
         }
     }
 
@@ -193,17 +240,35 @@ namespace SyomeiNatsuin.Tests
             return path;
         }
 
-        /// <summary>Paper with ink: light paper, dark blue ink in the middle third.</summary>
+        public static readonly Color Paper = Color.FromArgb(250, 245, 235);
+        public static readonly Color Ink = Color.FromArgb(20, 30, 120);
+
+        /// <summary>A scan: light paper with a block of dark ink in its upper left part.</summary>
         public static string Scan(string path, int width, int height, ImageFormat format)
         {
             using (Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb))
             using (Graphics g = Graphics.FromImage(bitmap))
+            using (Brush ink = new SolidBrush(Ink))
             {
-                g.Clear(Color.FromArgb(250, 245, 235));
-                g.FillRectangle(new SolidBrush(Color.FromArgb(20, 30, 120)), width / 3, height / 3, width / 3, height / 3);
+                g.Clear(Paper);
+                g.FillRectangle(ink, width / 6, height / 6, width / 3, height / 3);
                 bitmap.Save(path, format);
             }
             return path;
+        }
+
+        /// <summary>Writes an EXIF block with the given orientation into a JPEG file.</summary>
+        public static void AddExifOrientation(string path, ushort orientation)
+        {
+            byte[] jpeg = File.ReadAllBytes(path);
+            byte[] exif =
+            {
+                0xFF, 0xE1, 0x00, 0x20, (byte)'E', (byte)'x', (byte)'i', (byte)'f', 0, 0,
+                (byte)'I', (byte)'I', 0x2A, 0, 8, 0, 0, 0,
+                1, 0, 0x12, 0x01, 3, 0, 1, 0, 0, 0, (byte)orientation, 0, 0, 0,
+                0, 0, 0, 0,
+            };
+            File.WriteAllBytes(path, jpeg.Take(2).Concat(exif).Concat(jpeg.Skip(2)).ToArray());
         }
 
         public static Bitmap Read(string path)
