@@ -24,11 +24,26 @@ namespace SyomeiNatsuin.Tests
         [DllImport("__Internal")]
         private static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
+        private static string root;
+
+        /// <summary>A new folder under one that is emptied at the first call of a run.</summary>
+        public static string NewFolder()
+        {
+            if (root == null)
+            {
+                root = Path.Combine(Path.GetTempPath(), "SyomeiNatsuin-tests");
+                if (Directory.Exists(root))
+                {
+                    Directory.Delete(root, true);
+                }
+            }
+            return Directory.CreateDirectory(Path.Combine(root, Guid.NewGuid().ToString("N"))).FullName;
+        }
+
         /// <summary>Puts the exe in a new folder, or again in the given one for a next start.</summary>
         public static string Place(string dir = null)
         {
-            dir = dir ?? Path.Combine(Path.GetTempPath(), "SyomeiNatsuin-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            dir = dir ?? NewFolder();
             mono_runtime_set_main_args(1, new[] { Path.Combine(dir, "SyomeiNatsuin.exe") });
             // A new process starts with these values; the tests share one process.
             Form1.Form1Left = 0;
@@ -146,7 +161,7 @@ namespace SyomeiNatsuin.Tests
     sealed class Dialogs : IDisposable
     {
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-        private readonly HashSet<Form> seen = new HashSet<Form>();
+        private readonly Dictionary<Form, int> open = new Dictionary<Form, int>();
         private readonly Queue<DialogResult> answers;
         private readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> scripts = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         public readonly List<string> Messages = new List<string>();
@@ -168,6 +183,9 @@ namespace SyomeiNatsuin.Tests
         /// <summary>Chooses a file in the given file dialog, as typing its path and pressing the button does.</summary>
         public Dialogs Choose(FileDialog dialog, string path)
         {
+            // Mono's file dialog falls back to the desktop folder and refuses any typed path
+            // while that folder does not exist, as on a machine with no desktop.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             scripts.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(
                 f => f == Ui.Field<Form>(dialog, "form"),
                 f =>
@@ -182,28 +200,42 @@ namespace SyomeiNatsuin.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!form.Visible || seen.Contains(form))
+                if (!form.Visible || !form.Modal)
                 {
                     continue;
                 }
-                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                if (text != null)
+                int ticks;
+                open.TryGetValue(form, out ticks);
+                open[form] = ++ticks;
+                if (ticks == 1)
                 {
-                    seen.Add(form);
-                    Messages.Add((string)text.GetValue(form));
-                    form.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
-                    continue;
+                    Answer(form);
                 }
-                foreach (var script in scripts.Where(s => s.Key(form)).Take(1))
+                else if (ticks == 100)
                 {
-                    seen.Add(form);
-                    Form shown = form;
-                    form.BeginInvoke((MethodInvoker)(() =>
-                    {
-                        try { script.Value(shown); }
-                        catch (Exception ex) { failure = failure ?? ex; shown.Close(); }
-                    }));
+                    // Five seconds on: nothing answered it, so the test fails instead of hanging.
+                    failure = failure ?? new Exception("A dialog was left open: " + form.GetType().Name + " " + form.Text);
+                    form.DialogResult = DialogResult.Cancel;
                 }
+            }
+        }
+
+        private void Answer(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (text != null)
+            {
+                Messages.Add((string)text.GetValue(form));
+                form.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
+                return;
+            }
+            foreach (var script in scripts.Where(s => s.Key(form)).Take(1))
+            {
+                form.BeginInvoke((MethodInvoker)(() =>
+                {
+                    try { script.Value(form); }
+                    catch (Exception ex) { failure = failure ?? ex; form.DialogResult = DialogResult.Cancel; }
+                }));
             }
         }
 
