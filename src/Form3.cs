@@ -701,9 +701,8 @@ namespace SyomeiNatsuin
             // the current fields through the handler.
             currentArchiveStamp.Checked = false;
 
-            // The main form's button is hidden when StampCount returns fewer than two after the
-            // move.
-            if (f1.StampCount() < 2)
+            // The main form's button is hidden when no stamp remains after the move.
+            if (f1.StampCount() == 0)
             {
 
                 //メインフォームに配置したボタンを非表示にする
@@ -807,8 +806,7 @@ namespace SyomeiNatsuin
             currentArchiveStamp.Checked = false;
 
 
-            // Here the button is hidden only when no stamps remain, which is a different threshold
-            // from the one used when moving a stamp to storage.
+            // Here the button is hidden only when no stamps remain.
             if (f1.StampCount() == 0)
             {
 

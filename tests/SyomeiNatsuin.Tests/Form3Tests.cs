@@ -218,6 +218,7 @@ namespace SyomeiNatsuin.Tests
                 Assert.False(File.Exists(Path.Combine(dir, "Stamp_001.png")));
                 Assert.False(Ui.Field<CheckBox>(form3, "Form3StampCheck" + Slot(slot)).Visible);
                 Assert.Null(Ui.Field<PictureBox>(form3, "Form3StampPicture" + Slot(slot)).Image);
+                Assert.True(form1.helpButton.Visible);
 
                 Stamps(Path.Combine(dir, "Stamp"), 2);
                 Select(form3, "Stamp_002.png");
@@ -228,6 +229,13 @@ namespace SyomeiNatsuin.Tests
                     Assert.StartsWith("保管庫に同じ名前の書判があります。", dialogs.Messages[0]);
                 }
                 Assert.True(File.Exists(Path.Combine(dir, "Stamp_002.png")));
+                Assert.True(form1.helpButton.Visible);
+
+                File.Delete(Path.Combine(dir, "Stamp", "Stamp_002.png"));
+                Select(form3, "Stamp_002.png");
+                Ui.Click(form3.archiveButton);
+                Assert.False(File.Exists(Path.Combine(dir, "Stamp_002.png")));
+                Assert.False(form1.helpButton.Visible);
             });
         }
 
