@@ -386,37 +386,47 @@ namespace SyomeiNatsuin
             // ファイルを読み込み
             Bitmap bmp = null;
             System.Drawing.Imaging.PropertyItem piExif = null;
-            using (System.IO.FileStream imageFileStream =
-                    new System.IO.FileStream(filePath, System.IO.FileMode.Open,
-                    System.IO.FileAccess.Read))
+            try
             {
-                try
+                // The file is opened inside the try, so a file that another program holds is
+                // reported like one that cannot be decoded.
+                using (System.IO.FileStream imageFileStream =
+                        new System.IO.FileStream(filePath, System.IO.FileMode.Open,
+                        System.IO.FileAccess.Read))
                 {
                     bmp = (Bitmap)Image.FromStream(imageFileStream);
-                    // The tag is looked up while the stream is still open, because an image
-                    // created by FromStream can still need its source stream for property and
-                    // pixel access.
+                    // The tag is looked up, and the image turned and copied, while the stream is
+                    // still open, because an image created by FromStream can still need its
+                    // source stream for property and pixel access.
                     piExif = bmp.PropertyItems.FirstOrDefault(pi => pi.Id == 0x0112);
 
-                }
-                catch (Exception ex)
-                {
-                    // A decode failure is shown, and the previous bmpOriginal and bmpCurrent are
-                    // left as they were.
-                    MessageBox.Show(Strings.p() + filePath + Strings.Q()
-                        + System.Environment.NewLine + Strings.q() + ex.Message, Strings.R()
-                        , System.Windows.Forms.MessageBoxButtons.OK);
-                    return false;
+                    //Exifの向きに合わせて回転
+                    bmp = BitmapRotate(bmp, piExif);
+
+                    //元画像
+                    if (bmpOriginal != null)
+                    {
+                        bmpOriginal.Dispose();
+                    }
+                    bmpOriginal = new Bitmap(bmp);
+                    //作業画像
+                    if (bmpCurrent != null)
+                    {
+                        bmpCurrent.Dispose();
+                    }
+                    bmpCurrent = new Bitmap(bmp);
                 }
             }
+            catch (Exception ex)
+            {
+                // A failure to open or decode is shown, and the previous bmpOriginal and
+                // bmpCurrent are left as they were.
+                MessageBox.Show(Strings.p() + filePath + Strings.Q()
+                    + System.Environment.NewLine + Strings.q() + ex.Message, Strings.R()
+                    , System.Windows.Forms.MessageBoxButtons.OK);
+                return false;
+            }
 
-            //Exifの向きに合わせて回転
-            bmp = BitmapRotate(bmp, piExif);
-
-            //元画像
-            bmpOriginal = new Bitmap(bmp);
-            //作業画像
-            bmpCurrent = new Bitmap(bmp);
             //回転角度は読み込んだ画像から数え直す
             fltRotateAngle = 0;
 
@@ -1081,6 +1091,7 @@ namespace SyomeiNatsuin
                           GraphicsUnit.Pixel,
                           ia);
             gfx.Dispose();
+            ia.Dispose();
 
             return dstImg;
         }
@@ -1558,10 +1569,8 @@ namespace SyomeiNatsuin
             }
             bmpCurrent = new Bitmap(bmpUndo);
 
-            if (bmpZoom != null)
-            {
-                bmpZoom.Dispose();
-            }
+            // The cropped zoomed bitmap stays on display until the new one is built.
+            Bitmap bmpZoomBefore = bmpZoom;
 
             try
             {
@@ -1583,6 +1592,11 @@ namespace SyomeiNatsuin
                     MessageBoxButtons.OK);
 
                 return;
+            }
+
+            if (bmpZoomBefore != null)
+            {
+                bmpZoomBefore.Dispose();
             }
 
             ImageBox.Image = bmpZoom;
@@ -1948,7 +1962,7 @@ namespace SyomeiNatsuin
                     sBuff.Width = pntRectAnchor.X - pntBuff.X;
                     selectRectangle.Size = sBuff;
 
-                } while (this.PointToClient(Cursor.Position).Y <= menuPanel.Height);
+                } while (this.PointToClient(Cursor.Position).Y <= canvasPanel.Location.Y);
             }
 
             int intTempX = this.PointToClient(Cursor.Position).X - pntMouseFrom.X;
@@ -2531,10 +2545,9 @@ namespace SyomeiNatsuin
             // factors of 1 to 5, that is 100% to 500%.
             intZoomRatio = ZoomTrackBar.Value + 1;
 
-            if (bmpZoom != null)
-            {
-                bmpZoom.Dispose();
-            }
+            // The previous zoomed bitmap is released only once the new one is built, since it
+            // may still be on display.
+            Bitmap bmpZoomBefore = bmpZoom;
 
             try
             {
@@ -2559,6 +2572,11 @@ namespace SyomeiNatsuin
                       MessageBoxButtons.OK);
 
                 return;
+            }
+
+            if (bmpZoomBefore != null)
+            {
+                bmpZoomBefore.Dispose();
             }
 
             ImageBox.Image = bmpZoom;
@@ -2811,7 +2829,7 @@ namespace SyomeiNatsuin
             }
 
             //全体平均
-            average = lngTotal / (intWidth * intHeight);
+            average = (double)lngTotal / (intWidth * intHeight);
 
             // This tries every split level t from 0 to 255. Class 1 holds levels below t and class
             // 2 holds levels t and above. The chosen t is the one that maximises between-class
@@ -2833,7 +2851,7 @@ namespace SyomeiNatsuin
                     intClass1 += byBGRAFrom5[i];
                     // Int64 is used because count times level can reach about 255 times the pixel
                     // count, which overflows int on images above roughly eight million pixels.
-                    intClassB += byBGRAFrom5[i] * i;
+                    intClassB += (Int64)byBGRAFrom5[i] * i;
                 }
                 if (intClass1 != 0)
                 {
@@ -2850,7 +2868,7 @@ namespace SyomeiNatsuin
                 for (int i = t; i < 256; i++)
                 {
                     intClass2 += byBGRAFrom5[i];
-                    intClassB += byBGRAFrom5[i] * i;
+                    intClassB += (Int64)byBGRAFrom5[i] * i;
                 }
                 if (intClass2 != 0)
                 {
@@ -3097,7 +3115,13 @@ namespace SyomeiNatsuin
                 && clTemp.G == Color.Empty.G
                 && clTemp.B == Color.Empty.B)
             {
+                Bitmap bmpBeforeReplace = bmpCurrent;
                 bmpCurrent = ReplacePixelColor(bmpCurrent, Color.Empty, Color.Transparent);
+                if (ImageBox.Image == bmpBeforeReplace)
+                {
+                    ImageBox.Image = bmpCurrent;
+                }
+                bmpBeforeReplace.Dispose();
             }
 
             try
@@ -3135,6 +3159,8 @@ namespace SyomeiNatsuin
             {
                 bmpCurrent.Dispose();
             }
+            //解放した画像は編集できない
+            SetButtonStatus(false);
 
             //画像数
             fm1.helpButton.Visible = true;
@@ -3157,6 +3183,7 @@ namespace SyomeiNatsuin
             //ファイル情報
             if (!blIsEdited || !blIsScaleToFit)
             {
+                SetStampRefButtonStatus(true);
                 infoLabel.Text = GetSavedInfo(filename);
             }
             else
@@ -3295,6 +3322,7 @@ namespace SyomeiNatsuin
 
             ImageBox.Image = bmpCurrent;
             ImageBox.Refresh();
+            SetButtonStatus(true);
 
             undoLabel.Enabled = false;
             undoLabel.BackColor = System.Drawing.Color.Gainsboro;

@@ -293,6 +293,22 @@ namespace SyomeiNatsuin.Tests
                 Ui.Click(form2.ZoomOutButton);
                 Assert.Equal(new Size(30, 20), form2.ImageBox.Image.Size);
             });
+
+            // At 500% this scan needs over 2 GB, which GDI+ refuses: the 100% view stays.
+            path = Images.Scan(Path.Combine(dir, "large.png"), 4700, 4600, ImageFormat.Png);
+            InEditor((form1, form2) =>
+            {
+                Drop(form2.ImageBox, path);
+                Ui.Click(form2, "cropLabel");
+                Ui.Key(Ui.Field<SizableRectangle>(form2, "selectRectangle"), Keys.Return);
+                Ui.Click(form2, "cropUndoLabel");
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    form2.ZoomTrackBar.Value = 4;
+                    Assert.Single(dialogs.Messages);
+                }
+                Assert.Equal(new Size(4700, 4600), form2.ImageBox.Image.Size);
+            });
         }
 
         [Fact]
@@ -329,6 +345,10 @@ namespace SyomeiNatsuin.Tests
                 Ui.Click(form2, "cropLabel");
                 Ui.Click(form2, "cropLabel");
                 Assert.Equal(new Size(50, 50), Current(form2).Size);
+
+                Ui.Click(form2, "saveLabel");
+                Assert.False(Ui.Field<Label>(form2, "resizeLabel").Enabled);
+                Assert.True(Ui.Field<Label>(form2, "openFileLabel").Enabled);
             });
         }
 
@@ -382,6 +402,16 @@ namespace SyomeiNatsuin.Tests
                         }
                     }
                     Assert.Equal(11, form2.GetThreshold255(grey));
+                }
+                // Over 8.4 million white pixels: count times level passes int's range.
+                using (Bitmap paper = new Bitmap(3000, 3000))
+                {
+                    using (Graphics g = Graphics.FromImage(paper))
+                    {
+                        g.Clear(Color.White);
+                        g.FillRectangle(new SolidBrush(Color.FromArgb(10, 10, 10)), 0, 0, 100, 100);
+                    }
+                    Assert.Equal(11, form2.GetThreshold255(paper));
                 }
             });
         }
@@ -476,12 +506,14 @@ namespace SyomeiNatsuin.Tests
                     {
                         Ui.Click(form2, "saveLabel");
                         Assert.True(Ui.Field<Label>(form2, "undoLabel").Enabled);
+                        Assert.False(Ui.Field<Label>(form2, "cropLabel").Enabled);
                         Ui.Click(form2, "undoLabel");
                         Assert.Equal(2, dialogs.Messages.Count);
                     }
                     AssertSamePixels(answer == DialogResult.Yes ? beforeCrop : original, Current(form2));
                     Assert.Same(Current(form2), form2.ImageBox.Image);
                     Assert.False(Ui.Field<Label>(form2, "undoLabel").Enabled);
+                    Assert.True(Ui.Field<Label>(form2, "cropLabel").Enabled);
                 });
             }
         }
