@@ -179,7 +179,7 @@ namespace SyomeiNatsuin
             strReadMe = strReadMe + "\r\n";
             strReadMe = strReadMe + "作成した捺印を上からペーストします。";
             strReadMe = strReadMe + "\r\n";
-            strReadMe = strReadMe + "・既定の印影\r\n【入力印刷用】";
+            strReadMe = strReadMe + "・既定の印影\r\n【入力印刷用】\r\n";
             strReadMe = strReadMe + "・独自の印影\r\n【手書き用】";
 
             // 注意書き
@@ -337,8 +337,9 @@ namespace SyomeiNatsuin
                             "エラー内容：" + ex.Message,
                             "Error",
                             MessageBoxButtons.OK);
-                        // This return leaves the method early. Centering, the help button
-                        // visibility and stampFileName are all left as they were.
+                        // The built-in stamp is used instead, as when the file is missing.
+                        defaultName = Strings.O();
+                        SetStampFile();
                         return;
                     }
                 }
@@ -560,7 +561,10 @@ namespace SyomeiNatsuin
         private void BtnPaste_Click(object sender, EventArgs e)
         {
             // ビットマップ処理を呼び出す。
-            SetClipboardImagePng();
+            if (!SetClipboardImagePng())
+            {
+                return;
+            }
             MessageBox.Show(
                               "貼付けました。"
                               + Environment.NewLine
@@ -643,7 +647,9 @@ namespace SyomeiNatsuin
 
             // This white-filled copy is used only for the plain Bitmap clipboard format, which
             // carries no transparency.
-            Bitmap tmpBitmap2 = new Bitmap(this.MakeTransparent(tmpBitmap));
+            Bitmap whiteBitmap = this.MakeTransparent(tmpBitmap);
+            Bitmap tmpBitmap2 = new Bitmap(whiteBitmap);
+            whiteBitmap.Dispose();
 
             // 処理済みのビットマップ情報オブジェクトを
             // データオブジェクトへ書き出し
@@ -848,9 +854,12 @@ namespace SyomeiNatsuin
                     resourceBitmap.Dispose();
                 }
 
-                // Bitmap(Stream) needs the stream only while decoding in this path, and the stream
-                // is disposed right after.
-                resourceBitmap = new Bitmap(imageStream);
+                // A bitmap read from a stream can need that stream for as long as it lives, so a
+                // copy is kept and the stream is disposed after it.
+                using (Bitmap streamBitmap = new Bitmap(imageStream))
+                {
+                    resourceBitmap = new Bitmap(streamBitmap);
+                }
                 imageStream.Dispose();
 
                 stampSize = new Size(resourceBitmap.Width, resourceBitmap.Height);

@@ -63,6 +63,23 @@ namespace SyomeiNatsuin.Tests
                 Assert.StartsWith("◆概要", Ui.Field<Label>(form1, "labelReadMe").Text);
                 form1.Close();
             });
+
+            // A default file that cannot be read as an image: the built-in stamp is shown too.
+            Exe.Place(dir);
+            File.WriteAllText(Path.Combine(dir, "SyomeiNatsuin.ini"), "[Settings]\nDefaultName=Stamp_005.png\n");
+            File.WriteAllText(Path.Combine(dir, "Stamp_005.png"), "not an image");
+            Ui.Run(() =>
+            {
+                Form1 form1;
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    form1 = Ui.StartMain();
+                    Assert.Single(dialogs.Messages);
+                }
+                Assert.Equal(new Size(64, 64), Ui.Field<PictureBox>(form1, "pictureBoxDeclare").Image.Size);
+                Assert.Equal("", Form1.StampFileName);
+                form1.Close();
+            });
         }
 
         [Fact]
