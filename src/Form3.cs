@@ -181,8 +181,11 @@ namespace SyomeiNatsuin
                         try
                         {
 
-                                //imageAはFileStreamで得られた読み取り専用イメージ
-                                imageA = (Bitmap)System.Drawing.Image.FromStream(streamArchive);
+                                //imageAはFileStreamで得られたイメージの複製（ストリームを閉じた後も使える）
+                                using (System.Drawing.Image imageStream = System.Drawing.Image.FromStream(streamArchive))
+                                {
+                                    imageA = new Bitmap(imageStream);
+                                }
 
                             }
 
@@ -693,6 +696,7 @@ namespace SyomeiNatsuin
             System.IO.File.Move(Form1.ExeDirectoryName + @"\" + fileName, stampDirectory + @"\" + fileName);
 
             //PictureBoxに表示してある画像を消す
+            currentArchiveStampPB.Image.Dispose();
             currentArchiveStampPB.Image = null;
 
             //現在参照している枠の書判を非表示にして「check」をクリアする
@@ -797,6 +801,7 @@ namespace SyomeiNatsuin
             File.Delete(Form1.ExeDirectoryName + @"\" + fileName);
 
             //PictureBoxに表示してある画像を消す
+            currentArchiveStampPB.Image.Dispose();
             currentArchiveStampPB.Image = null;
 
             //現在参照している枠の書判を非表示にして「check」をクリアする
@@ -1228,6 +1233,10 @@ namespace SyomeiNatsuin
         //印章のファイル名
         public void MakeArchiveStampUsable(string fileName)
         {
+            //チェックされている枠は戻した後も選択したままにする
+            CheckBox checkedArchiveStamp = currentArchiveStamp;
+            PictureBox checkedArchiveStampPB = currentArchiveStampPB;
+
             //空いている枠がない場合（全部使われている場合）は、書判の設置ができない旨を表示する
 
             //条件に当てはまる場合
@@ -1235,8 +1244,8 @@ namespace SyomeiNatsuin
             {
                 //変数に枠を保持する
                 currentArchiveStamp = Form3StampCheck01;
-                // The first hidden slot is taken, searching from 01 to 10. This replaces whatever
-                // slot was selected before.
+                // The first hidden slot is taken, searching from 01 to 10. The slot selected
+                // before is put back when this method returns.
                 currentArchiveStampPB = Form3StampPicture01;
                 currentArchiveStampP = Form3StampPanel01;
 
@@ -1349,6 +1358,8 @@ namespace SyomeiNatsuin
             else
             {
                 MessageBox.Show("ディレクトリに" + fileName + "が存在しません。");
+                currentArchiveStamp = checkedArchiveStamp;
+                currentArchiveStampPB = checkedArchiveStampPB;
                 return;
             }
 
@@ -1365,8 +1376,11 @@ namespace SyomeiNatsuin
                 try
                 {
 
-                    //imageAはFileStreamで得られた読み取り専用イメージ
-                    imageA = (Bitmap)System.Drawing.Image.FromStream(imageStamp);
+                    //imageAはFileStreamで得られたイメージの複製（ストリームを閉じた後も使える）
+                    using (System.Drawing.Image imageStream = System.Drawing.Image.FromStream(imageStamp))
+                    {
+                        imageA = new Bitmap(imageStream);
+                    }
 
                 }
                 //読み込めなかった場合は理由を表示して終了する
@@ -1375,6 +1389,8 @@ namespace SyomeiNatsuin
                     MessageBox.Show("ディレクトリに" + fileName + "が読み込めませんでした。" + Environment.NewLine + "行われた操作：" + gAME.Message, "エラー", MessageBoxButtons.OK);
                     // By this point the file has already been moved out of the Stamp folder, so
                     // returning here leaves it in the program folder with its slot still hidden.
+                    currentArchiveStamp = checkedArchiveStamp;
+                    currentArchiveStampPB = checkedArchiveStampPB;
                     return;
                 }
 
@@ -1413,8 +1429,8 @@ namespace SyomeiNatsuin
 
 
             //封止
-            currentArchiveStamp = null;
-            currentArchiveStampPB = null;
+            currentArchiveStamp = checkedArchiveStamp;
+            currentArchiveStampPB = checkedArchiveStampPB;
             currentArchiveStampP = null;
 
         }
