@@ -299,19 +299,16 @@ namespace SyomeiNatsuin
             if (defaultName != Strings.o() && File.Exists(exeDirectoryName + Strings.P() + defaultName))
             {
                 // 選択アイテムから印影のファイルパスを組み立てる。
-                // frn--> Assemble the stamp file path from the selected items.
                 string StampFileCommonPath =
                     exeDirectoryName +
                     Strings.P() +
                     defaultName;
 
                 // 画像を読み込むための仮のビットマップ。
-                // frn--> Temporary bitmap for loading the image.
                 Bitmap selectedBitmapTmp = null;
 
                 // using構文でファイルストリームを設計し
                 // その領域内で処理する。
-                // frn--> Use the using syntax to design a file stream and process it within that area.
                 using (FileStream fileStream =
                     new FileStream(StampFileCommonPath, FileMode.Open, FileAccess.Read))
                 {
@@ -321,16 +318,13 @@ namespace SyomeiNatsuin
                     {
                         // フォームストリームから
                         // 使用する印影ビットマップを切出す
-                        // frn--> Cut out the stamp bitmap to use from the form stream
                         selectedBitmapTmp =
                             (System.Drawing.Bitmap)System.Drawing.Image.FromStream(fileStream);
                     }
                     catch (Exception ex)
                     {
                         // 選択したファイルが壊れていたり
-                        // frn--> If the selected file is corrupted
                         // 読み取り禁止状態だったりする場合は
-                        // frn--> If it is in a read-prohibited state
                         MessageBox.Show(
                             "「" + StampFileCommonPath +
                              "」ファイルを表示することが出来ません。" + Environment.NewLine +
@@ -352,15 +346,12 @@ namespace SyomeiNatsuin
                 selectedBitmapTmp.Dispose();
 
                 // 選択的印影のビットマップサイズを保持する。
-                // frn--> Retain the bitmap size of the selected stamp.
                 stampSize = new Size(fileBitmap.Width, fileBitmap.Height);
 
                 // パネルのサイズへ印影のサイズを合わせる。
-                // frn--> Match the size of the stamp to the size of the panel.
                 pictureBoxDeclare.Size = stampSize;
 
                 // 選択的印影のビットマップをパネルの背景に設定する。
-                // frn--> Set the selected stamp bitmap as the background of the panel.
                 pictureBoxDeclare.Image = (Image)fileBitmap;
             }
 
@@ -372,30 +363,24 @@ namespace SyomeiNatsuin
                 defaultName = Strings.O();
 
                 // 初期固定画像を読み込む。
-                // frn--> Load the initial fixed image.
                 Stream imageStream =
                         Assembly.GetExecutingAssembly().
                         GetManifestResourceStream("SyomeiNatsuin.Resources.declareOrg.png");
 
                 // ビットマップをストリームから復元する。
-                // frn--> Restore the bitmap from the stream.
                 resourceBitmap = new Bitmap(imageStream);
 
                 // ストリームから読み込んだ印影のサイズを保持する。
-                // frn--> Save the size of the stamp read from the stream.
                 stampSize = new Size(resourceBitmap.Width, resourceBitmap.Height);
 
                 // パネルのサイズへストリームから読み込んだ印影のサイズを合わせる。
-                // frn--> Match the size of the panel with the size of the stamp read from the stream.
                 pictureBoxDeclare.Size = stampSize;
 
                 // ストリームから読み込んだ印影のビットマップをパネルの背景に設定する。
-                // frn--> Set the background of the panel to the bitmap of the stamp read from the stream.
                 pictureBoxDeclare.Image = (Image)resourceBitmap;
             }
 
             // 現用印影名を保持する。
-            // frn--> Retain the current stamp name.
             stampFileName = defaultName;
 
             #endregion
@@ -720,7 +705,7 @@ namespace SyomeiNatsuin
         }
 
         #endregion
-        #region 19.新規印影を採用するボタンが押されたときのイベント処理
+        #region 新規印影を採用するボタンが押されたときのイベント処理
 
         /** <summary>
          * 新規印影を採用するボタンが押されたときのイベント処理
@@ -753,15 +738,12 @@ namespace SyomeiNatsuin
             }
 
             // フォーム2にFormオブジェクトを渡すため生成する。
-            // frn--> Generate to pass a Form object to Form 2.
             this.Form2Object = new Form2(this);
 
             // フォーム2をモーダル表示する。
-            // frn--> Display Form 2 as a modal.
             this.Form2Object.ShowDialog();
 
             // フォーム2を破棄する。
-            // frn--> Dispose of Form 2.
             this.Form2Object.Dispose();
         }
 
