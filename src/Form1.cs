@@ -134,8 +134,8 @@ namespace SyomeiNatsuin
         private System.ComponentModel.IContainer components;
 
         private System.Windows.Forms.MenuStrip menuBase;
-        private System.Windows.Forms.ToolStripMenuItem btnDefaultInkan;
         private System.Windows.Forms.ToolStripMenuItem btnSetNewStamp;
+        private System.Windows.Forms.ToolStripMenuItem btnInformation;
         private System.Windows.Forms.OpenFileDialog openFileDialogAnyFile;
         private System.Windows.Forms.Label labelVersion;
         private System.Windows.Forms.Button btnPaste;
@@ -352,7 +352,7 @@ namespace SyomeiNatsuin
                 pictureBoxDeclare.Size = stampSize;
 
                 // 選択的印影のビットマップをパネルの背景に設定する。
-                pictureBoxDeclare.Image = (Image)fileBitmap;
+                pictureBoxDeclare.Image = fileBitmap;
             }
 
             // 上記条件に合致しなかったら
@@ -377,7 +377,7 @@ namespace SyomeiNatsuin
                 pictureBoxDeclare.Size = stampSize;
 
                 // ストリームから読み込んだ印影のビットマップをパネルの背景に設定する。
-                pictureBoxDeclare.Image = (Image)resourceBitmap;
+                pictureBoxDeclare.Image = resourceBitmap;
             }
 
             // 現用印影名を保持する。
@@ -447,7 +447,7 @@ namespace SyomeiNatsuin
                     int endOfPeriodStampPath = sourceFile.IndexOf(Strings.s(), 0);
 
                     // 番号の開始位置
-                    int beforeExtensionNo2 = 6;
+                    int numberStartIndex = 6;
 
                     // The number is taken from index 6 up to the first separator, so the first six
                     // characters of the name are treated as a fixed prefix. For example, six
@@ -457,8 +457,8 @@ namespace SyomeiNatsuin
                     int selectedFileNo =
                         int.Parse(
                             sourceFile.Substring(
-                                beforeExtensionNo2,
-                                endOfPeriodStampPath - beforeExtensionNo2 )
+                                numberStartIndex,
+                                endOfPeriodStampPath - numberStartIndex )
                         );
 
                     if (selectedFileNo > retStampFileLastNo)
@@ -477,42 +477,42 @@ namespace SyomeiNatsuin
             if (Directory.Exists(stampDirectry))
             {
                 // お印直下の印影を探す
-                string[] outIn = Directory.GetFiles(
+                string[] stampDirectoryFiles = Directory.GetFiles(
                     stampDirectry, Strings.S());
 
                 // 存在すれば以下しる
-                if (outIn.Length >= 1)
+                if (stampDirectoryFiles.Length >= 1)
                 {
                     // Continues the same maximum over the subdirectory, so the result is the
                     // largest number across both places. It is 0 when neither place has a matching
                     // file.
-                    for (int i = 0; i < outIn.Length; i++)
+                    for (int i = 0; i < stampDirectoryFiles.Length; i++)
                     {
 
                         // お印直下の印影のファイル名から
                         // 該当ファイル名だけ取得する
-                        string outInSourceFile = Path.GetFileName(outIn[i]);
+                        string stampDirectorySourceFile = Path.GetFileName(stampDirectoryFiles[i]);
 
                         // 正規表現は考慮しない
 
                         // 区切り文字の位置を取得する
-                        int endOfPeriodStampPath = outInSourceFile.IndexOf(Strings.s(), 0);
+                        int endOfPeriodStampPath = stampDirectorySourceFile.IndexOf(Strings.s(), 0);
 
                         // 番号の開始位置
-                        int beforeExtensionNo2 = 6;
+                        int numberStartIndex = 6;
 
                         // 番号部分を数値に変換
-                        int outInSelectedFileNo =
+                        int stampDirectorySelectedFileNo =
                             int.Parse(
-                                outInSourceFile.Substring(
-                                    beforeExtensionNo2,
-                                    endOfPeriodStampPath - beforeExtensionNo2)
+                                stampDirectorySourceFile.Substring(
+                                    numberStartIndex,
+                                    endOfPeriodStampPath - numberStartIndex)
                             );
 
                         // 大きければ数値代入
-                        if (outInSelectedFileNo > retStampFileLastNo)
+                        if (stampDirectorySelectedFileNo > retStampFileLastNo)
                         {
-                            retStampFileLastNo = outInSelectedFileNo;
+                            retStampFileLastNo = stampDirectorySelectedFileNo;
                         }
                     }
                 }
@@ -525,10 +525,8 @@ namespace SyomeiNatsuin
         {
             // Only the executable directory is counted; files in the subdirectory searched by
             // GetStampFileLastNo are not included.
-            string searchStampFileName = Strings.S();
-
             string[] files = Directory.GetFiles(
-                Form1.ExeDirectoryName, searchStampFileName);
+                Form1.ExeDirectoryName, Strings.S());
 
             return files.Length;
         }
@@ -556,7 +554,7 @@ namespace SyomeiNatsuin
                               + "他の文書にペーストできます。");
         }
 
-        private Bitmap MakeTransparent(Bitmap bitmap)
+        private Bitmap FillTransparentWithWhite(Bitmap bitmap)
         {
             int width  = bitmap.Width;
             int height = bitmap.Height;
@@ -632,7 +630,7 @@ namespace SyomeiNatsuin
 
             // This white-filled copy is used only for the plain Bitmap clipboard format, which
             // carries no transparency.
-            Bitmap whiteBitmap = this.MakeTransparent(tmpBitmap);
+            Bitmap whiteBitmap = this.FillTransparentWithWhite(tmpBitmap);
             Bitmap tmpBitmap2 = new Bitmap(whiteBitmap);
             whiteBitmap.Dispose();
 
@@ -769,7 +767,7 @@ namespace SyomeiNatsuin
          * @param sender イベント発生元。
          * @param e      イベント引数。
          */
-        private void BtnSetNewStamp2_Click(object sender, System.EventArgs e)
+        private void BtnInformation_Click(object sender, System.EventArgs e)
         {
             // フォーム3を生成する。
             this.Form3Object = new Form3(this);
@@ -846,7 +844,7 @@ namespace SyomeiNatsuin
 
                 stampSize = new Size(resourceBitmap.Width, resourceBitmap.Height);
                 pictureBoxDeclare.Size = stampSize;
-                pictureBoxDeclare.Image = (Image)resourceBitmap;
+                pictureBoxDeclare.Image = resourceBitmap;
             }
             else
             {
@@ -896,7 +894,7 @@ namespace SyomeiNatsuin
 
                 stampSize = new Size(fileBitmap.Width, fileBitmap.Height);
                 pictureBoxDeclare.Size = stampSize;
-                pictureBoxDeclare.Image = (Image)fileBitmap;
+                pictureBoxDeclare.Image = fileBitmap;
             }
 
             // 印影をパネルの真ん中に移動
@@ -959,8 +957,8 @@ namespace SyomeiNatsuin
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
             this.menuBase = new System.Windows.Forms.MenuStrip();
-            this.btnDefaultInkan = new System.Windows.Forms.ToolStripMenuItem();
             this.btnSetNewStamp = new System.Windows.Forms.ToolStripMenuItem();
+            this.btnInformation = new System.Windows.Forms.ToolStripMenuItem();
             this.openFileDialogAnyFile = new System.Windows.Forms.OpenFileDialog();
             this.labelVersion = new System.Windows.Forms.Label();
             this.btnPaste = new System.Windows.Forms.Button();
@@ -979,29 +977,29 @@ namespace SyomeiNatsuin
             this.menuBase.BackColor = System.Drawing.Color.RosyBrown;
             this.menuBase.Font = new System.Drawing.Font("ＭＳ Ｐゴシック", 12F);
             this.menuBase.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.btnDefaultInkan,
-            this.btnSetNewStamp});
+            this.btnSetNewStamp,
+            this.btnInformation});
             this.menuBase.Location = new System.Drawing.Point(0, 0);
             this.menuBase.Name = "menuBase";
             this.menuBase.Size = new System.Drawing.Size(492, 29);
             this.menuBase.TabIndex = 1;
             this.menuBase.Text = "menuBase";
             // 
-            // btnDefaultInkan
-            // 
-            this.btnDefaultInkan.BackColor = System.Drawing.Color.AntiqueWhite;
-            this.btnDefaultInkan.Name = "btnDefaultInkan";
-            this.btnDefaultInkan.Size = new System.Drawing.Size(118, 25);
-            this.btnDefaultInkan.Text = Strings.aD();
-            this.btnDefaultInkan.Click += new System.EventHandler(this.BtnSetNewStamp_Click);
-            // 
             // btnSetNewStamp
             // 
             this.btnSetNewStamp.BackColor = System.Drawing.Color.AntiqueWhite;
             this.btnSetNewStamp.Name = "btnSetNewStamp";
-            this.btnSetNewStamp.Size = new System.Drawing.Size(121, 25);
-            this.btnSetNewStamp.Text = Strings.aE();
-            this.btnSetNewStamp.Click += new System.EventHandler(this.BtnSetNewStamp2_Click);
+            this.btnSetNewStamp.Size = new System.Drawing.Size(118, 25);
+            this.btnSetNewStamp.Text = Strings.aD();
+            this.btnSetNewStamp.Click += new System.EventHandler(this.BtnSetNewStamp_Click);
+            // 
+            // btnInformation
+            // 
+            this.btnInformation.BackColor = System.Drawing.Color.AntiqueWhite;
+            this.btnInformation.Name = "btnInformation";
+            this.btnInformation.Size = new System.Drawing.Size(121, 25);
+            this.btnInformation.Text = Strings.aE();
+            this.btnInformation.Click += new System.EventHandler(this.BtnInformation_Click);
             // 
             // openFileDialogAnyFile
             // 

@@ -137,7 +137,7 @@ namespace SyomeiNatsuin.Tests
                     source.SetPixel(0, 0, Color.FromArgb(0, 10, 20, 30));
                     source.SetPixel(1, 0, Color.FromArgb(128, 10, 20, 30));
                     source.SetPixel(2, 0, Color.FromArgb(255, 10, 20, 30));
-                    Bitmap white = (Bitmap)Ui.Call(form1, "MakeTransparent", source);
+                    Bitmap white = (Bitmap)Ui.Call(form1, "FillTransparentWithWhite", source);
                     Assert.Equal(Color.FromArgb(255, 255, 255, 255), white.GetPixel(0, 0));
                     Assert.Equal(Color.FromArgb(128, 10, 20, 30).A, white.GetPixel(1, 0).A);
                     Assert.Equal(Color.FromArgb(255, 10, 20, 30), white.GetPixel(2, 0));
@@ -180,7 +180,7 @@ namespace SyomeiNatsuin.Tests
                 bool opened = false;
                 using (new Dialogs().On<Form2>(form2 => { opened = form2.Modal; form2.Close(); }))
                 {
-                    Ui.Click(form1, "btnDefaultInkan");
+                    Ui.Click(form1, "btnSetNewStamp");
                 }
                 Assert.True(opened);
                 form1.Close();
@@ -198,13 +198,13 @@ namespace SyomeiNatsuin.Tests
                 bool opened = false;
                 using (Dialogs dialogs = new Dialogs().On<Form2>(form2 => { opened = true; form2.Close(); }))
                 {
-                    Ui.Click(form1, "btnDefaultInkan");
+                    Ui.Click(form1, "btnSetNewStamp");
                     Form1.StampFileLastNo = 10;
                     for (int i = 1; i <= 10; i++)
                     {
                         Images.Stamp(Path.Combine(dir, string.Format("Stamp_{0:000}.png", i)), 10, 10);
                     }
-                    Ui.Click(form1, "btnDefaultInkan");
+                    Ui.Click(form1, "btnSetNewStamp");
                     Assert.Equal(2, dialogs.Messages.Count);
                     Assert.StartsWith("現在の印影数がシステム上限", dialogs.Messages[0]);
                     Assert.StartsWith("現在の印影数がユーザーインターフェース上限", dialogs.Messages[1]);
@@ -232,7 +232,7 @@ namespace SyomeiNatsuin.Tests
                     form3.Close();
                 }))
                 {
-                    Ui.Click(form1, "btnSetNewStamp");
+                    Ui.Click(form1, "btnInformation");
                 }
                 Assert.True(toolbar);
                 Assert.False(actions);
