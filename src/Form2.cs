@@ -157,10 +157,10 @@ namespace SyomeiNatsuin
         }
 
         //参照ボタン欄のボタンの背景色、活性、非活性の状態を指定する
-        private void SetStampRefButtonStatus(bool site)
+        private void SetStampRefButtonStatus(bool enabled)
         {
 
-            if (site)
+            if (enabled)
             {
                 openFileLabel.BackColor = System.Drawing.Color.White;
             }
@@ -169,13 +169,13 @@ namespace SyomeiNatsuin
                 openFileLabel.BackColor = System.Drawing.Color.Gainsboro;
             }
 
-            openFileLabel.Enabled = site;
+            openFileLabel.Enabled = enabled;
 
         }
 
-        private void SetButtonStatus(bool site)
+        private void SetButtonStatus(bool enabled)
         {
-            if (site)
+            if (enabled)
             {
                 resizeLabel.BackColor = System.Drawing.Color.White;
                 rotateLabel.BackColor = System.Drawing.Color.White;
@@ -192,11 +192,11 @@ namespace SyomeiNatsuin
                 saveLabel.BackColor = System.Drawing.Color.Gainsboro;
             }
 
-            resizeLabel.Enabled = site;
-            rotateLabel.Enabled = site;
-            cropLabel.Enabled = site;
-            filterLabel.Enabled = site;
-            saveLabel.Enabled = site;
+            resizeLabel.Enabled = enabled;
+            rotateLabel.Enabled = enabled;
+            cropLabel.Enabled = enabled;
+            filterLabel.Enabled = enabled;
+            saveLabel.Enabled = enabled;
 
             cropCancelLabel.BackColor = Color.Gainsboro;
             cropUndoLabel.BackColor = Color.Gainsboro;
@@ -226,15 +226,11 @@ namespace SyomeiNatsuin
             openFileDialog.Multiselect = false;
             openFileDialog.FileName = Strings.o();
 
-            string strBuff = Strings.aS();
-
-            openFileDialog.Filter = strBuff;
+            openFileDialog.Filter = Strings.aS();
             openFileDialog.FilterIndex = 6;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string strFilePath = openFileDialog.FileName;
-
-                if (ReadFileAndStore(strFilePath) == true)
+                if (ReadFileAndStore(openFileDialog.FileName) == true)
                 {
 
                     // 初期化
@@ -446,9 +442,9 @@ namespace SyomeiNatsuin
             {
                 // One entry with an unlisted extension rejects the whole drop. Only the first file
                 // is loaded on drop.
-                foreach (string ms in (string[])e.Data.GetData(DataFormats.FileDrop))
+                foreach (string fileName in (string[])e.Data.GetData(DataFormats.FileDrop))
                 {
-                    string extension = System.IO.Path.GetExtension(ms).ToLower();
+                    string extension = System.IO.Path.GetExtension(fileName).ToLower();
                     if (extension != Strings.BB()
                 && extension != Strings.Bb()
                 && extension != Strings.BC()
@@ -534,9 +530,9 @@ namespace SyomeiNatsuin
             if (e.Data.GetDataPresent(DataFormats.FileDrop)
             && frm2mode == EditMode.Loaded)
             {
-                foreach (string ms in (string[])e.Data.GetData(DataFormats.FileDrop))
+                foreach (string fileName in (string[])e.Data.GetData(DataFormats.FileDrop))
                 {
-                    string extension = System.IO.Path.GetExtension(ms).ToLower();
+                    string extension = System.IO.Path.GetExtension(fileName).ToLower();
                     if (extension != Strings.BB()
                         && extension != Strings.Bb()
                         && extension != Strings.BC()
@@ -1384,20 +1380,20 @@ namespace SyomeiNatsuin
             Rectangle recorigin
                     = new Rectangle(x, y, width, height);
             //書き出し先領域
-            Rectangle recSrc
+            Rectangle recDest
                     = new System.Drawing.Rectangle(0, 0, recorigin.Width, recorigin.Height);
             //書き出し先のBitmap作成
-            Bitmap bmpTemp1 = null;
+            Bitmap bmpCrop = null;
             try
             {
                 // Zero or negative sizes from a tiny frame make this throw. The catch reports the
                 // error and leaves bmpCurrent unchanged.
-                bmpTemp1 = new Bitmap(recorigin.Width, recorigin.Height);
+                bmpCrop = new Bitmap(recorigin.Width, recorigin.Height);
 
                 //書き出し先のビットマップに書き出す。
-                using (Graphics gGraphics = Graphics.FromImage(bmpTemp1))
+                using (Graphics gGraphics = Graphics.FromImage(bmpCrop))
                 {
-                    gGraphics.DrawImage(bmpCurrent, recSrc, recorigin, GraphicsUnit.Pixel);
+                    gGraphics.DrawImage(bmpCurrent, recDest, recorigin, GraphicsUnit.Pixel);
                 }
 
                 if (bmpCurrent != null)
@@ -1405,9 +1401,9 @@ namespace SyomeiNatsuin
                     bmpCurrent.Dispose();
                 }
 
-                // A fresh copy is taken because bmpTemp1 is disposed in the finally block. Keeping
-                // bmpTemp1 itself would leave bmpCurrent pointing at a disposed bitmap.
-                bmpCurrent = new Bitmap(bmpTemp1);
+                // A fresh copy is taken because bmpCrop is disposed in the finally block. Keeping
+                // bmpCrop itself would leave bmpCurrent pointing at a disposed bitmap.
+                bmpCurrent = new Bitmap(bmpCrop);
 
             }
             catch (Exception ex)
@@ -1423,9 +1419,9 @@ namespace SyomeiNatsuin
             }
             finally
             {
-                if (bmpTemp1 != null)
+                if (bmpCrop != null)
                 {
-                    bmpTemp1.Dispose();
+                    bmpCrop.Dispose();
                 }
             }
 
@@ -2692,7 +2688,7 @@ namespace SyomeiNatsuin
             Fullcolor2Gray(bmpCurrent, ref bmpWork);
             intThreshold = GetThreshold255(bmpWork);
             BinarizeThreshold(bmpWork, ref bmpTemp, intThreshold);
-            TransparentLightChecker(ref bmpTemp);
+            Black2Transparent(ref bmpTemp);
             Transparent2DispBmp(bmpTemp, ref bmpCurrent);
 
             ZoomTrackBar_ValueChanged(null, null);
@@ -2802,7 +2798,7 @@ namespace SyomeiNatsuin
 
             long lngTotal = 0;
             int threshold = 0;
-            Int64 intClassB = 0;
+            Int64 lngClassTotal = 0;
 
             double average = 0;
             double average1 = 0;
@@ -2810,7 +2806,7 @@ namespace SyomeiNatsuin
             double dblMax = 0;
 
             //輝度ごとの画素数
-            int[] byBGRAFrom5 = Enumerable.Repeat(0, 256).ToArray();
+            int[] histogram = Enumerable.Repeat(0, 256).ToArray();
 
             int index = 0;
             for (int row = 0; row < intHeight; row++)
@@ -2819,11 +2815,11 @@ namespace SyomeiNatsuin
                 {
                     // Only byte +2 (red) is counted. This is enough because Fullcolor2Gray has
                     // already written the same luma into B, G and R.
-                    int tempBB = byBGRAFrom[index + 2];
+                    int level = byBGRAFrom[index + 2];
 
                     //全体画素
-                    byBGRAFrom5[tempBB]++;
-                    lngTotal += tempBB;
+                    histogram[level]++;
+                    lngTotal += level;
                     index += 4;
                 }
             }
@@ -2845,51 +2841,51 @@ namespace SyomeiNatsuin
                 double varClass1 = 0, varClass2 = 0;
 
                 //クラス1の平均値と分散を求める
-                intClassB = 0;
+                lngClassTotal = 0;
                 for (int i = 0; i < t; i++)
                 {
-                    intClass1 += byBGRAFrom5[i];
+                    intClass1 += histogram[i];
                     // Int64 is used because count times level can reach about 255 times the pixel
                     // count, which overflows int on images above roughly eight million pixels.
-                    intClassB += (Int64)byBGRAFrom5[i] * i;
+                    lngClassTotal += (Int64)histogram[i] * i;
                 }
                 if (intClass1 != 0)
                 {
-                    average1 = (double)intClassB / (double)intClass1;
+                    average1 = (double)lngClassTotal / intClass1;
                     for (int i = 0; i < t; i++)
                     {
-                        varClass1 += Math.Pow(i - average1, 2) * byBGRAFrom5[i];
+                        varClass1 += Math.Pow(i - average1, 2) * histogram[i];
                     }
                     varClass1 /= intClass1;
                 }
 
                 //クラス2の平均値と分散を求める
-                intClassB = 0;
+                lngClassTotal = 0;
                 for (int i = t; i < 256; i++)
                 {
-                    intClass2 += byBGRAFrom5[i];
-                    intClassB += (Int64)byBGRAFrom5[i] * i;
+                    intClass2 += histogram[i];
+                    lngClassTotal += (Int64)histogram[i] * i;
                 }
                 if (intClass2 != 0)
                 {
-                    average2 = (double)intClassB / (double)intClass2;
+                    average2 = (double)lngClassTotal / intClass2;
                     for (int i = t; i < 256; i++)
                     {
-                        varClass2 += Math.Pow(i - average2, 2) * byBGRAFrom5[i];
+                        varClass2 += Math.Pow(i - average2, 2) * histogram[i];
                     }
                     varClass2 /= intClass2;
                 }
 
                 //クラス内分散
-                double fltClass = intClass1 * varClass1 + intClass2 * varClass2;
+                double varWithinClass = intClass1 * varClass1 + intClass2 * varClass2;
 
                 //クラス間分散との比
-                double buttui = (intClass1 * Math.Pow(average1 - average, 2) + intClass2 * Math.Pow(average2 - average, 2)) / fltClass;
+                double varianceRatio = (intClass1 * Math.Pow(average1 - average, 2) + intClass2 * Math.Pow(average2 - average, 2)) / varWithinClass;
 
                 //この比が一番大きい時のしきい値が2値化としてベスト
-                if (dblMax < buttui)
+                if (dblMax < varianceRatio)
                 {
-                    dblMax = buttui;
+                    dblMax = varianceRatio;
                     threshold = t;
                 }
 
@@ -2967,7 +2963,7 @@ namespace SyomeiNatsuin
         }
 
         //黒を透明にする
-        private void TransparentLightChecker(ref Bitmap bmpFrom)
+        private void Black2Transparent(ref Bitmap bmpFrom)
         {
             int intWidth = bmpFrom.Width;
             int intHeight = bmpFrom.Height;
@@ -3164,10 +3160,10 @@ namespace SyomeiNatsuin
 
             //画像数
             fm1.helpButton.Visible = true;
-            int count1 = fm1.StampCount();
+            int stampCount = fm1.StampCount();
 
             // Once Form1 reports ten or more stamps, this form closes after the save.
-            if (count1 >= 10)
+            if (stampCount >= 10)
             {
                 MessageBox.Show(Strings.bU() + Environment.NewLine
                     + Strings.bu());
@@ -3175,7 +3171,7 @@ namespace SyomeiNatsuin
                 return;
             }
 
-            if (count1 > 1)
+            if (stampCount > 1)
             {
                 fm1.helpButton.Visible = true;
             }
