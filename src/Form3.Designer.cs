@@ -38,7 +38,7 @@ namespace SyomeiNatsuin
             this.closeButton = new System.Windows.Forms.Button();
             this.okButton = new System.Windows.Forms.Button();
             this.toolbarPanel = new System.Windows.Forms.Panel();
-            this.save2Stamp01File = new System.Windows.Forms.Button();
+            this.saveButton = new System.Windows.Forms.Button();
             this.ShowStampPicture = new System.Windows.Forms.Button();
             this.setDefaultButton = new System.Windows.Forms.Button();
             this.archiveButton = new System.Windows.Forms.Button();
@@ -75,7 +75,7 @@ namespace SyomeiNatsuin
             this.Form3StampPanel01 = new System.Windows.Forms.Panel();
             this.Form3StampCheck01 = new System.Windows.Forms.CheckBox();
             this.Form3StampPicture01 = new System.Windows.Forms.PictureBox();
-            this.saveFileDialog22 = new System.Windows.Forms.SaveFileDialog();
+            this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
             this.ToolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.ArchiveLabelPanel.SuspendLayout();
             this.actionPanel.SuspendLayout();
@@ -185,7 +185,7 @@ namespace SyomeiNatsuin
             // toolbarPanel
             // 
             this.toolbarPanel.BackColor = System.Drawing.Color.Transparent;
-            this.toolbarPanel.Controls.Add(this.save2Stamp01File);
+            this.toolbarPanel.Controls.Add(this.saveButton);
             this.toolbarPanel.Controls.Add(this.ShowStampPicture);
             this.toolbarPanel.Controls.Add(this.setDefaultButton);
             this.toolbarPanel.Controls.Add(this.archiveButton);
@@ -196,16 +196,16 @@ namespace SyomeiNatsuin
             this.toolbarPanel.Size = new System.Drawing.Size(301, 100);
             this.toolbarPanel.TabIndex = 18;
             // 
-            // save2Stamp01File
+            // saveButton
             // 
-            this.save2Stamp01File.Font = new System.Drawing.Font("MS GOTHIC", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.save2Stamp01File.Location = new System.Drawing.Point(6, 56);
-            this.save2Stamp01File.Name = "save2Stamp01File";
-            this.save2Stamp01File.Size = new System.Drawing.Size(89, 40);
-            this.save2Stamp01File.TabIndex = 18;
-            this.save2Stamp01File.Text = "保存";
-            this.save2Stamp01File.UseVisualStyleBackColor = true;
-            this.save2Stamp01File.Click += new System.EventHandler(this.save2Stamp01File_Click);
+            this.saveButton.Font = new System.Drawing.Font("MS GOTHIC", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.saveButton.Location = new System.Drawing.Point(6, 56);
+            this.saveButton.Name = "saveButton";
+            this.saveButton.Size = new System.Drawing.Size(89, 40);
+            this.saveButton.TabIndex = 18;
+            this.saveButton.Text = "保存";
+            this.saveButton.UseVisualStyleBackColor = true;
+            this.saveButton.Click += new System.EventHandler(this.saveButton_Click);
             // 
             // ShowStampPicture
             // 
@@ -712,8 +712,8 @@ namespace SyomeiNatsuin
         private System.Windows.Forms.CheckBox Form3StampCheck01;
         private System.Windows.Forms.PictureBox Form3StampPicture01;
         internal System.Windows.Forms.Label messageLabel;
-        private System.Windows.Forms.Button save2Stamp01File;
-        private System.Windows.Forms.SaveFileDialog saveFileDialog22;
+        private System.Windows.Forms.Button saveButton;
+        private System.Windows.Forms.SaveFileDialog saveFileDialog;
         private System.Windows.Forms.Label Form3NamePrint;
         private System.Windows.Forms.Label stampLabel03;
         private System.Windows.Forms.ToolTip ToolTip1;

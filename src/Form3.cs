@@ -78,7 +78,7 @@ namespace SyomeiNatsuin
             // Only *.png files directly in the program folder are listed. Files in the Stamp
             // subfolder are not listed, and only the first ten in the order GetFiles returns are
             // shown.
-            string[] sAD = System.IO.Directory.GetFiles(Form1.ExeDirectoryName, "*.png");
+            string[] stampFiles = System.IO.Directory.GetFiles(Form1.ExeDirectoryName, "*.png");
 
             //読み込み先の書判枠
             CheckBox archiveStamp = null;
@@ -87,7 +87,7 @@ namespace SyomeiNatsuin
             Bitmap imageA = null;
 
             //ディレクトリに書判ファイルがあった場合
-            if (sAD.Length != 0)
+            if (stampFiles.Length != 0)
             {
 
                 //書判枠の数に合わせて繰り返す
@@ -164,11 +164,11 @@ namespace SyomeiNatsuin
                      }
 
                     //書判枠の数と同じ数だけアーカイブから書判を読み込む
-                    if(i < sAD.Length)
+                    if(i < stampFiles.Length)
                     {
 
                         //枠にファイル名を表示する
-                        archiveStamp.Text = System.IO.Path.GetFileName(sAD[i]);
+                        archiveStamp.Text = System.IO.Path.GetFileName(stampFiles[i]);
                         // The slot is shown before the image loads and is hidden again below if
                         // the image is null.
                         archiveStamp.Visible = true;
@@ -177,7 +177,7 @@ namespace SyomeiNatsuin
                         imageA = null;
 
                     //ファイルを開く
-                    using (System.IO.FileStream streamArchive = new System.IO.FileStream(sAD[i], System.IO.FileMode.Open, FileAccess.Read))
+                    using (System.IO.FileStream streamArchive = new System.IO.FileStream(stampFiles[i], System.IO.FileMode.Open, FileAccess.Read))
                         try
                         {
 
@@ -189,10 +189,10 @@ namespace SyomeiNatsuin
 
                             }
 
-                        catch (Exception gAME)
+                        catch (Exception ex)
                         {
                             //読み込めなかった場合は例外の内容を表示する
-                            System.Windows.Forms.MessageBox.Show(gAME.ToString());
+                            System.Windows.Forms.MessageBox.Show(ex.ToString());
                         }
 
                     //if文の中身において、変数imageAを操作するため、ここでディスポーズしてはいけない
@@ -710,14 +710,14 @@ namespace SyomeiNatsuin
             {
 
                 //メインフォームに配置したボタンを非表示にする
-                Form1Button3Visible(false);
+                Form1HelpButtonVisible(false);
 
             }
 
         }
 
         //メインフォームに配置したボタンの表示を切り替える
-        public void Form1Button3Visible(bool visible)
+        public void Form1HelpButtonVisible(bool visible)
         {
             // This changes a control that belongs to the main form, not to this window.
             f1.helpButton.Visible = visible;
@@ -816,7 +816,7 @@ namespace SyomeiNatsuin
             {
 
                 //メインフォームに配置したボタンを非表示にする
-                Form1Button3Visible(false);
+                Form1HelpButtonVisible(false);
 
             }
         }
@@ -1384,9 +1384,9 @@ namespace SyomeiNatsuin
 
                 }
                 //読み込めなかった場合は理由を表示して終了する
-                catch (Exception gAME)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("ディレクトリに" + fileName + "が読み込めませんでした。" + Environment.NewLine + "行われた操作：" + gAME.Message, "エラー", MessageBoxButtons.OK);
+                    MessageBox.Show("ディレクトリに" + fileName + "が読み込めませんでした。" + Environment.NewLine + "行われた操作：" + ex.Message, "エラー", MessageBoxButtons.OK);
                     // By this point the file has already been moved out of the Stamp folder, so
                     // returning here leaves it in the program folder with its slot still hidden.
                     currentArchiveStamp = checkedArchiveStamp;
@@ -1450,7 +1450,7 @@ namespace SyomeiNatsuin
         //書判ファイル保存のため/////////////////////////////////////
 
 
-        private void save2Stamp01File_Click(object sender, EventArgs e)
+        private void saveButton_Click(object sender, EventArgs e)
         {
 
             //書判が選択されていない場合
@@ -1471,33 +1471,33 @@ namespace SyomeiNatsuin
 
             // The starting folder is set every time, so the folder remembered from the last save
             // is used.
-            saveFileDialog22.InitialDirectory = startDirectory;
+            saveFileDialog.InitialDirectory = startDirectory;
 
             //定数Archive2Typeは書判の保存形式を決定する
             const string Archive2Type = "assets files|*.png";
             // Only *.png is offered, to match the files that GetArchive lists.
-            saveFileDialog22.Filter = Archive2Type;
+            saveFileDialog.Filter = Archive2Type;
 
             //保存ダイアログの初期ファイル名に書判名を入れる
-            saveFileDialog22.FileName = currentArchiveStamp.Text;
+            saveFileDialog.FileName = currentArchiveStamp.Text;
 
             //「保存」が押された場合
-            if (saveFileDialog22.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
 
                 // The source is always the file in the program folder named on the checked slot.
                 string OriginalFilePath = Form1.ExeDirectoryName + @"\" + currentArchiveStamp.Text;//これはコピー元のファイルの場所です
-                string ViewFilePath = saveFileDialog22.FileName;//これはユーザーが保存する場所です
+                string SaveFilePath = saveFileDialog.FileName;//これはユーザーが保存する場所です
 
 
 
                 //ファイルをコピーする（既存のファイルは上書きする）
-                System.IO.File.Copy(OriginalFilePath, ViewFilePath, true);
+                System.IO.File.Copy(OriginalFilePath, SaveFilePath, true);
 
-                string nameOutPutMessageText = "「" + ViewFilePath + "」" + "に書判を保存しました。";
+                string nameOutPutMessageText = "「" + SaveFilePath + "」" + "に書判を保存しました。";
 
                 //次回の保存ダイアログの開始場所を記録する
-                startDirectory = Path.GetDirectoryName(ViewFilePath);
+                startDirectory = Path.GetDirectoryName(SaveFilePath);
 
 
 

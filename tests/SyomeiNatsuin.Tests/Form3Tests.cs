@@ -128,7 +128,7 @@ namespace SyomeiNatsuin.Tests
                     Ui.Click(form3.setDefaultButton);
                     Ui.Click(form3.archiveButton);
                     Ui.Call(form3.deleteButton, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                    Ui.Click(form3, "save2Stamp01File");
+                    Ui.Click(form3, "saveButton");
                     Assert.Equal(Enumerable.Repeat("書判が選択されていません。", 5), dialogs.Messages);
                 }
                 Assert.False(form3.IsDisposed);
@@ -329,11 +329,11 @@ namespace SyomeiNatsuin.Tests
             string target = Exe.NewFolder();
             InCollection(dir => Stamps(dir, 1), (dir, form1, form3) =>
             {
-                SaveFileDialog dialog = Ui.Field<SaveFileDialog>(form3, "saveFileDialog22");
+                SaveFileDialog dialog = Ui.Field<SaveFileDialog>(form3, "saveFileDialog");
                 Select(form3, "Stamp_001.png");
                 using (Dialogs dialogs = new Dialogs().Choose(dialog, Path.Combine(target, "copy.png")))
                 {
-                    Ui.Click(form3, "save2Stamp01File");
+                    Ui.Click(form3, "saveButton");
                     Assert.Single(dialogs.Messages);
                 }
                 Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "Stamp_001.png")), File.ReadAllBytes(Path.Combine(target, "copy.png")));
@@ -341,7 +341,7 @@ namespace SyomeiNatsuin.Tests
                 Select(form3, "Stamp_001.png");
                 using (new Dialogs().Choose(dialog, Path.Combine(target, "again.png")))
                 {
-                    Ui.Click(form3, "save2Stamp01File");
+                    Ui.Click(form3, "saveButton");
                 }
                 Assert.Equal(target, dialog.InitialDirectory);
                 Assert.True(File.Exists(Path.Combine(target, "again.png")));
