@@ -1426,6 +1426,8 @@ namespace SyomeiNatsuin
 
             //枠を表示させる
             currentArchiveStamp.Visible = true;
+            //メインフォームに配置したボタンを表示する
+            Form1HelpButtonVisible(true);
 
 
             //封止

@@ -396,6 +396,12 @@ namespace SyomeiNatsuin.Tests
                 Assert.Equal(Enumerable.Range(1, 10).First(i => i != SlotOf(form3, "Stamp_001.png")), slot);
                 Assert.Equal(new Size(25, 15), Ui.Field<PictureBox>(form3, "Form3StampPicture" + Slot(slot)).Size);
             });
+            InCollection(dir => Stamps(Directory.CreateDirectory(Path.Combine(dir, "Stamp")).FullName, 3), (dir, form1, form3) =>
+            {
+                Assert.False(form1.helpButton.Visible);
+                form3.MakeArchiveStampUsable("Stamp_003.png");
+                Assert.True(form1.helpButton.Visible);
+            });
         }
 
         [Fact]
